@@ -240,7 +240,7 @@ public class OpponentScript : MonoBehaviour {
 					velocitystore.y = Random.Range(33,42);
 				}
 
-				if( velocity.x > 20 && velocity.y > 20){
+				if( velocitystore.x > 20 && velocitystore.y > 20){
 					addExtraForceIfRequire();
 					
 				}
