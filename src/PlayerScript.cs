@@ -283,6 +283,7 @@ public class PlayerScript : MonoBehaviour
 		// recomputes.
 		opponentScriptRef.setSlowPowerup(true);
 		ball.GetComponent<BallScript>().activateSlowDownPowerupIfRequire();
+		StartCoroutine(coroutineForSlowDownBall());
 	}
 
 	private IEnumerator coroutineForSlowDownBall(){
