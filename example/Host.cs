@@ -58,7 +58,7 @@ public static class Host
 		switch (command)
 		{
 			case "tap":
-				return Tap(args[0]);
+				return Tap(args[0], centre);
 			case "key":
 				if (args[0] != "escape") return "keys: escape";
 				Input.PressKey(KeyCode.Escape);
@@ -96,14 +96,13 @@ public static class Host
 	}
 
 	/// <summary>A finger press and release on the visible button with that tag (or a flag's name), over two frames, with a frame before and after.</summary>
-	static string Tap(string tag)
+	static string Tap(string tag, Vector3 point)
 	{
 		Engine.Frame();
 		if (Scenes.gameStateCollider && Scenes.gameStateCollider.enabled) return "the screen is covered: the tap does nothing";
 		GameObject button = Engine.Objects.FirstOrDefault(go => go.activeInHierarchy && go.GetComponent<Collider2D>()
 			&& (go.GetComponent<ButtonScript>() || go.GetComponent<FlagButtonScript>()) && (go.tag == tag || go.name == tag));
 		if (!button) return "no visible button " + tag;
-		Vector3 point = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
 		Input.SetTouch(true, point);
 		Engine.Send(button, "OnMouseOver", null);
 		Engine.Frame();
