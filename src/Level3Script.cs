@@ -115,6 +115,13 @@ public class Level3Script : MonoBehaviour {
 	
 	private void addIndexToBlacklistIfNeeded()
 	{
+		// Two pairs give two losers, so a full list means the results were already recorded on an
+		// earlier enable.
+		if(Constants.blackList_level3.Count >= 2)
+		{
+			return;
+		}
+
 		for(int i=0;i<4;i+=2)
 		{
 			if(shuffeledList_level3[i] == playerIndex || shuffeledList_level3[i+1] == playerIndex)
