@@ -164,7 +164,7 @@ public static class Host
 				text.AppendLine("  " + round[0].transform.parent.name + ": " + string.Join(" ", round.Select(slot =>
 					slot.sprite.name + (slot.color == Color.red ? "(out)" : "") + (slot.GetComponent<Animator>().enabled ? "(you)" : ""))));
 		if (Scenes.bracket.Count > 0 && Scenes.bracket[0][0].gameObject.activeInHierarchy)
-			text.AppendLine("  next opponent: " + Scenes.countries[Constants.opponentPlayerIndex]);
+			text.AppendLine("  opponent of the current match: " + Scenes.countries[Constants.opponentPlayerIndex]);
 		if (Application.loadedLevel == 1)
 		{
 			GameObject background = Engine.Objects.FirstOrDefault(go => go.name == "Background");

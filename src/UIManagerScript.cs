@@ -126,19 +126,25 @@ public class UIManagerScript : MonoBehaviour {
 		opponentInfoName.text = allSprites[Constants.opponentPlayerIndex].name;
 	}
 
+	/// <summary>
+	/// Shown after a won match, with the bracket. After the final (matchPlayed 5) the tournament-won
+	/// panel takes the tournament display's place, so only its MainMenu is left to tap.
+	/// </summary>
 	public void showTournamentDisplayPanel()
 	{
-		showOnly(tournamentDisplayPanel);
-		level1Object.SetActive(true);
-		// matchPlayed 5 is the final.
 		if(Constants.matchPlayed == 5)
 		{
 			Constants.tournamentWon = true;
-			tournamentWonPanel.SetActive(true);
+			showOnly(tournamentWonPanel);
 			totalGoalsOfPlayerText.text = string.Empty + Constants.totalGoalsOfPlayer;
 			totalGoalsOfOpponentText.text = string.Empty + Constants.totalGoalsOfOpponent;
 			tournamentCoinsText.text = string.Empty + Constants.currentTournamentCoins;
 		}
+		else
+		{
+			showOnly(tournamentDisplayPanel);
+		}
+		level1Object.SetActive(true);
 	}
 
 	public void showRetryPanel()

@@ -160,19 +160,27 @@ public class level1Script : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The eight slots not eliminated, in slot order.
+	/// The eight not eliminated, two of each group A to D in slot order, ordered A's first, B's
+	/// second, C's first, D's second, B's first, A's second, D's first, C's second. Level2Script pairs
+	/// them two by two, so two of one group can meet again only in the final.
 	/// </summary>
 	public int[] createListForLevel2()
 	{
-		int[] list = new int[8];
+		int[] inSlotOrder = new int[8];
 		int count = 0;
 		for(int i = 0;i<16;i++)
 		{
 			if(!(Constants.blackList_level1.Contains(shuffeledList_level1[i])))
 			{
-				list[count] = shuffeledList_level1[i];
+				inSlotOrder[count] = shuffeledList_level1[i];
 				count++;
 			}
+		}
+		int[] order = {0, 3, 4, 7, 2, 1, 6, 5};
+		int[] list = new int[8];
+		for(int i = 0;i<8;i++)
+		{
+			list[i] = inSlotOrder[order[i]];
 		}
 		return list;
 	}

@@ -41,9 +41,17 @@ public class MenuTests
 		Assert.DoesNotContain(opponents[3], Constants.blackList_level1);
 		Assert.DoesNotContain(opponents[4], Constants.blackList_level2);
 		Assert.DoesNotContain(opponents[5], Constants.blackList_level3);
-		Assert.Equal(new[] { 13, opponents[5] }.OrderBy(c => c), Constants.shuffeledPositionList_level4.OrderBy(c => c));
+		Assert.DoesNotContain(opponents[3], slots.Skip(group).Take(4));
+		int[] finalists = new[] { 13, opponents[5] }.OrderBy(c => c).ToArray();
+		Assert.Equal(finalists, Constants.shuffeledPositionList_level4.OrderBy(c => c));
 
+		// The final lost, retried, then won: each enable of the bracket at matchPlayed 5 keeps its two.
+		Game.Halves(0, 1);
+		Game.Do("tap MatchLoosePlayButton", "tap ConfirmRetry", "tap StartGame", "wait 3.1");
+		Assert.Equal(2, Constants.blackList_level3.Count);
 		string[] rounds = Game.Do("tap GameWon", "tap MatchWonPlayButton").Split('\n');
+		Assert.Equal(2, Constants.blackList_level3.Count);
+		Assert.Equal(finalists, Constants.shuffeledPositionList_level4.OrderBy(c => c));
 		Assert.Equal(8, Regex.Count(rounds.First(l => l.Contains("Bracket:")), "\\(out\\)"));
 		Assert.Equal(4, Regex.Count(rounds.First(l => l.Contains("QuarterFinal:")), "\\(out\\)"));
 		Assert.Equal(2, Regex.Count(rounds.First(l => l.Contains("SemiFinal:")), "\\(out\\)"));
@@ -106,7 +114,7 @@ public class MenuTests
 		Game.Halves(2, 0);
 		string won = Game.Do("tap MatchWonPlayButton");
 		Assert.True(Constants.tournamentWon);
-		Assert.Contains("TournamentWon", won);
+		Assert.Contains("open: TournamentWon, Bracket\nbuttons: MainMenu\n", won);
 		Assert.Contains("TotalGoalsOfPlayer: 2", won);
 		Assert.Contains("TotalGoalsOfOpponent: 0", won);
 		Assert.Contains("TournamentCoins: 5", won);
