@@ -15,7 +15,7 @@ public class PopupScript : MonoBehaviour {
 	void OnEnable(){
 
 		if(objectToScale){
-			objectToScale.localScale = Vector3.zero;
+			objectToScale.localScale = scaleVal = Vector3.zero;
 			isAnimationToPerform = true;
 			haveToPlayReverseAnimation = false;
 		}

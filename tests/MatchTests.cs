@@ -161,6 +161,9 @@ public class MatchTests
 		Game.ToMatch();
 		Assert.Contains("open: Pause, Instructions", Game.Do("tap Pause", "tap ShowInstruction"));
 		Assert.Contains("open: Pause\n", Game.Do("tap BackInstruction", "wait 1"));
+		// Escape closes grown instructions with no shrink; opened again, they still grow from zero.
+		Game.Do("tap ShowInstruction", "wait 1", "key escape", "wait 1", "key escape", "key escape", "tap ShowInstruction");
+		Assert.True(Game.Find("InstructionsPopup").transform.localScale.x < 0.5f);
 	}
 
 	[Fact]
