@@ -48,7 +48,7 @@ public class BallScript : MonoBehaviour {
 
 	void displayMessage(string stringToDisplay)
 	{
-		scoredInfo.text = string.Empty + stringToDisplay;
+		scoredInfo.text = stringToDisplay;
 	}
 	
 	public void initializeBall()
@@ -183,7 +183,7 @@ public class BallScript : MonoBehaviour {
 			}
 			else
 			{
-				playerText.text = string.Empty+1;
+				playerText.text = "1";
 			}
 			opponentText.text = string.Empty;
 			opponentScriptRef.startFollowingBall();
@@ -210,7 +210,7 @@ public class BallScript : MonoBehaviour {
 			}
 			else
 			{
-				opponentText.text = string.Empty+1;
+				opponentText.text = "1";
 			}
 			playerText.text = string.Empty;
 			if(tempCounter>=4)

@@ -92,8 +92,8 @@ public class GameManagerScript : MonoBehaviour {
 			loadBackGround();	
 		}
 
-		player.GetComponent<Animator> ().runtimeAnimatorController = playersAnimators [DataManagerScript.getCurrentPlayerIndex ()].GetComponent<Animator> ().runtimeAnimatorController as RuntimeAnimatorController;
-		opponent.GetComponent<Animator> ().runtimeAnimatorController = playersAnimators [Constants.opponentPlayerIndex].GetComponent<Animator> ().runtimeAnimatorController as RuntimeAnimatorController;
+		player.GetComponent<Animator> ().runtimeAnimatorController = playersAnimators [DataManagerScript.getCurrentPlayerIndex ()].GetComponent<Animator> ().runtimeAnimatorController;
+		opponent.GetComponent<Animator> ().runtimeAnimatorController = playersAnimators [Constants.opponentPlayerIndex].GetComponent<Animator> ().runtimeAnimatorController;
 
 		gameStateCollider.enabled = true;
 

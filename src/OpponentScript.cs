@@ -358,16 +358,16 @@ public class OpponentScript : MonoBehaviour {
 	public void UpdateTrajectory()
 	{
 		Vector2 initialVelocity =  ball.rigidbody2D.velocity;
-		Vector2 initialPosition = (Vector2) ball.transform.position;
+		Vector2 initialPosition = ball.transform.position;
 		int numSteps = 40;
 
 		float timeDelta = 4.0f / initialVelocity.magnitude; 
 
 
 		Vector3 gravity = Physics2D.gravity;
-		Vector3 position = (Vector3) initialPosition;
+		Vector3 position = initialPosition;
 		position.z = 0.0f;
-		Vector3 velocity = (Vector3) initialVelocity;
+		Vector3 velocity = initialVelocity;
 
 		int circleCount = 0;
 		projectilePositions.Clear();
