@@ -101,8 +101,7 @@ public class BallScript : MonoBehaviour {
 		// Clearing both texts resets the consecutive-touch counters for the new rally.
 		playerText.text = opponentText.text = string.Empty;
 
-		Vector3 tempBallPosition = transform.position;
-		if (tempBallPosition.x > 0) 
+		if (transform.position.x > 0) 
 		{
 			opponentScriptRef.startFollowingBall();
 		}
@@ -320,7 +319,6 @@ public class BallScript : MonoBehaviour {
 
 	public void setFollowPathPositions(List<Vector3> positionList)
 	{
-		followPositionList = new List<Vector3> ();
 		followPositionList = positionList;
 		followPositionIndex = 0;
 		isSlowDownPowerupActive = slowDownBallAllowed = true;

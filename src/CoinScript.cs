@@ -18,9 +18,7 @@ public class CoinScript : MonoBehaviour {
 	public void initializeCoint()
 	{
 		// Integer Range: x from -10 to 9, y from 0 to 4.
-		float tempPositionX = Random.Range (-10, 10);
-		float tempPositionY = Random.Range (0, 5);
-		transform.position = new Vector3 (tempPositionX, tempPositionY, transform.position.z);
+		transform.position = new Vector3 (Random.Range (-10, 10), Random.Range (0, 5), transform.position.z);
 		GetComponent<CircleCollider2D>().enabled = true;
 		// Toggling the animator restarts it from its default state.
 		animatorRef.enabled = false;

@@ -212,21 +212,17 @@ public class PlayerScript : MonoBehaviour
 		helmet.SetActive(true);
 		// The helmet grows the collider by 1.5 for 10 s. The coroutine takes off only that 1.5
 		// rather than restoring a saved radius.
-		float colliderSize = GetComponent<CircleCollider2D>().radius;
-		colliderSize += 1.5f;
 		Camera.main.GetComponent<TouchManager>().isHelmetPowerActive = true;
-		GetComponent<CircleCollider2D>().radius = colliderSize;
+		GetComponent<CircleCollider2D>().radius += 1.5f;
 		StartCoroutine(coroutineForPowerupHelmet());
 	}
 
 	private IEnumerator coroutineForPowerupHelmet(){
 		yield return new WaitForSeconds(10);
 		
-		float colliderSize = GetComponent<CircleCollider2D>().radius;
-		colliderSize -= 1.5f;
 		Camera.main.GetComponent<TouchManager>().isHelmetPowerActive = false;
 		helmet.SetActive(false);
-		GetComponent<CircleCollider2D>().radius = colliderSize;
+		GetComponent<CircleCollider2D>().radius -= 1.5f;
 	}
 
 	public void activateTrampolinePowerup(){
