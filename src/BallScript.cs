@@ -25,7 +25,7 @@ public class BallScript : MonoBehaviour {
 	bool isBallFallen;
 	bool isSlowDownPowerupActive;
 	bool slowDownBallAllowed;
-	int tempCounter;
+	int touchCounter;
 	int followPositionIndex;
 	Vector3 targetPosition = Vector3.zero;
 	List<Vector3> followPositionList;
@@ -97,7 +97,7 @@ public class BallScript : MonoBehaviour {
 		}
 		playerBase.isTrigger = false;
 		opponeneBase.isTrigger = false;
-		tempCounter = 0;
+		touchCounter = 0;
 		// Clearing both texts resets the consecutive-touch counters for the new rally.
 		playerText.text = opponentText.text = string.Empty;
 
@@ -176,9 +176,9 @@ public class BallScript : MonoBehaviour {
 			// hit.
 			if(playerText.text != string.Empty)
 			{
-				tempCounter = int.Parse(playerText.text);
-				tempCounter++;
-				playerText.text = string.Empty+tempCounter;
+				touchCounter = int.Parse(playerText.text);
+				touchCounter++;
+				playerText.text = string.Empty+touchCounter;
 			}
 			else
 			{
@@ -188,7 +188,7 @@ public class BallScript : MonoBehaviour {
 			opponentScriptRef.startFollowingBall();
 			isHittedByPlayer = isAllowedToCollectCoin = true;
 			// A fourth touch in a row is a foul and ends the point against the toucher.
-			if(tempCounter>=4)
+			if(touchCounter>=4)
 			{
 				playerText.text = string.Empty;
 				BallFallOnTheGround();
@@ -203,16 +203,16 @@ public class BallScript : MonoBehaviour {
 			isCollisionAllowed = false;
 			if(opponentText.text != string.Empty)
 			{
-				tempCounter = int.Parse(opponentText.text);
-				tempCounter++;
-				opponentText.text = string.Empty+tempCounter;
+				touchCounter = int.Parse(opponentText.text);
+				touchCounter++;
+				opponentText.text = string.Empty+touchCounter;
 			}
 			else
 			{
 				opponentText.text = "1";
 			}
 			playerText.text = string.Empty;
-			if(tempCounter>=4)
+			if(touchCounter>=4)
 			{
 				opponentText.text = string.Empty;
 				BallFallOnTheGround();
